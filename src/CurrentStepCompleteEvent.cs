@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data, so listeners act on the event type alone.
+/// </summary>
+public class CurrentStepCompleteEvent : GameEvent
+{
+    public CurrentStepCompleteEvent()
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ShopScreenDismissed : GameEvent
+{
+	public ShopScreenDismissed()
+	{
+	}
+}

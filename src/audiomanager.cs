@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Clip names become keys in a static table, so lookups work from anywhere without a reference to
+/// this component.
+/// </summary>
+public class audiomanager : MonoBehaviour
+{
+	
+	static Dictionary<string,AudioSource> mAudioDictionary = new Dictionary<string,AudioSource>();
+	
+	// Use this for initialization
+	void Start ()
+	{
+	AudioSource[] audioClips;
+		
+		audioClips=gameObject.GetComponentsInChildren<AudioSource>();
+		
+		foreach (AudioSource audioClip in audioClips)
+		{
+			Debug.Log("adding audio clip : "+audioClip.clip.name);
+			// Clip names must be unique among the child sources; Add throws on a repeated name.
+			mAudioDictionary.Add(audioClip.clip.name, audioClip);
+		}
+	
+	}
+	
+	public static void PlayClip(string sName)
+	{
+		
+		// Unknown names are ignored, so callers need no check before playing.
+		if (mAudioDictionary.ContainsKey(sName))
+		{				
+			mAudioDictionary[sName].Play();
+		}
+	}
+	
+	public static void StopClip(string sName)
+	{
+		
+		if (mAudioDictionary.ContainsKey(sName))
+		{				
+			mAudioDictionary[sName].Stop();
+		}
+	}
+}
