@@ -1,6 +1,4 @@
 using UnityEngine;
-using Symphony.Parser;
-using Symphony.Extensions;
 
 /// <summary>
 /// Builds one decoration letter per character of charactersAvailable. Its item list comes from that

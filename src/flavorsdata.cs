@@ -1,6 +1,4 @@
 using UnityEngine;
-using Symphony.Parser;
-using Symphony.Extensions;
 
 /// <summary>
 /// Catalog of the flavors. A flavor's position in flavorData is the index used by GetItem,

@@ -1,5 +1,3 @@
-using Symphony.Extensions;
-using Symphony.Parser;
 using UnityEngine;
 
 /// <summary>

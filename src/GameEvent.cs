@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of every event sent through EventSystem.
+/// </summary>
+public class GameEvent
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Sent after a package is unlocked and saved.
+/// </summary>
+public class PackageUnlockedEvent : GameEvent
+{
+	public PackageUnlockedEvent()
+	{
+	}
+}
