@@ -9,6 +9,7 @@ public static class Program
 		int data = Array.IndexOf(args, "--data");
 		string dataDir = data >= 0 && data + 1 < args.Length ? args[data + 1] : Path.Combine(Directory.GetCurrentDirectory(), "froyo-data");
 		Runner runner = Runner.Start(dataDir, Array.IndexOf(args, "--amazon") >= 0, Console.Out);
+		runner.Execute(string.Empty);
 		string line;
 		while (!UnityEngine.Application.isQuitting && (line = Console.ReadLine()) != null && runner.Execute(line))
 		{

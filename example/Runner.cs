@@ -33,9 +33,7 @@ public class Runner
 			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + s_server.Port);
 		}
 		Scene.Build(bAmazon);
-		Runner runner = new Runner(output);
-		runner.RunFrames(FramesAfterCommand);
-		return runner;
+		return new Runner(output);
 	}
 
 	public bool Execute(string line)

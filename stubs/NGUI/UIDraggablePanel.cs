@@ -47,7 +47,7 @@ public class UIDraggablePanel : MonoBehaviour
 			return;
 		}
 		float range = max - min;
-		float offset = -transform.localPosition.x - min;
+		float offset = 0f - transform.localPosition.x - min;
 		float overshoot = Mathf.Max(0f, -offset) + Mathf.Max(0f, offset - range);
 		horizontalScrollBar.scrollValue = range > 0f ? Mathf.Clamp01(offset / range) : 0f;
 		horizontalScrollBar.barSize = viewSize / (viewSize + range + overshoot);
