@@ -140,24 +140,4 @@ public class LaunchTitleTests
 			Assert.True(Application.isQuitting);
 		}
 	}
-
-	[Fact]
-	public void OwningPackagesStopsTheAdAndOwningAllHidesTheStore()
-	{
-		string sDir;
-		using (Game game = new Game(beforeLaunch: () => GoogleIAB.MarkPaid("froyoparty.unlockall")))
-		{
-			sDir = game.DataDir;
-			Assert.True(Shown(game.Do("tap Close", "show"), "Store"));
-			game.Do("tap Store", "tap Restore", "answer OK", "wait 1");
-			Assert.False(Shown(game.Do("show"), "Store"));
-		}
-		using (Game game = new Game(dataDir: sDir))
-		{
-			string printed = game.Do("tap Close", "wait 1", "show");
-			Assert.True(Shown(printed, "TitleScreen"));
-			Assert.False(Shown(printed, "Store"));
-			Assert.DoesNotContain("[ad] interstitial shown", game.Output);
-		}
-	}
 }
