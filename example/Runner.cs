@@ -127,7 +127,7 @@ public class Runner
 		Camera cam = UICamera.currentCamera != null ? UICamera.currentCamera : Camera.main;
 		Vector3 screen = cam.WorldToScreenPoint(go.transform.position);
 		Vector2 pos = point ?? new Vector2(screen.x, screen.y);
-		bool bTaken = command == "tap" ? UICamera.Press(go, pos) && UICamera.Release(go) && UICamera.Click(go)
+		bool bTaken = command == "tap" ? UICamera.Press(go, pos) && UICamera.Click(go)
 			: command == "press" ? UICamera.Press(go, pos)
 			: command == "drag" ? UICamera.Drag(go, pos)
 			: UICamera.Release(go);
@@ -135,6 +135,10 @@ public class Runner
 		{
 			error = "disabled: " + name;
 			return 0;
+		}
+		if (command == "tap")
+		{
+			UICamera.Release(go);
 		}
 		return FramesAfterCommand;
 	}
