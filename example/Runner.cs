@@ -127,10 +127,14 @@ public class Runner
 		Camera cam = UICamera.currentCamera != null ? UICamera.currentCamera : Camera.main;
 		Vector3 screen = cam.WorldToScreenPoint(go.transform.position);
 		Vector2 pos = point ?? new Vector2(screen.x, screen.y);
-		bool bTaken = command == "tap" ? UICamera.Press(go, pos) && UICamera.Click(go) && UICamera.Release(go)
+		bool bTaken = command == "tap" ? UICamera.Press(go, pos) && UICamera.Click(go)
 			: command == "press" ? UICamera.Press(go, pos)
 			: command == "drag" ? UICamera.Drag(go, pos)
 			: UICamera.Release(go);
+		if (bTaken && command == "tap")
+		{
+			UICamera.Release(go);
+		}
 		if (!bTaken)
 		{
 			error = "disabled: " + name;
