@@ -227,12 +227,12 @@ public class flavorselecroverlay : baseitemselectoverlay
 		}
 		else
 		{
+			mFillState = fillState.None;
+			
 			if( m_nHandleIndex < 0 )
 				SetupHandle( 0 );
 			
 			NGUITools.SetActive( froyoStrip.gameObject, false );
-			
-			mFillState = fillState.None;
 		}
 	}
 	
