@@ -131,10 +131,6 @@ public class Runner
 			: command == "press" ? UICamera.Press(go, pos)
 			: command == "drag" ? UICamera.Drag(go, pos)
 			: UICamera.Release(go);
-		if (bTaken && command == "tap")
-		{
-			UICamera.Release(go);
-		}
 		if (!bTaken)
 		{
 			error = "disabled: " + name;

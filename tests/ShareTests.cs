@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -18,15 +17,7 @@ public class ShareTests
 
 	private static string Upload(Game game)
 	{
-		int start = game.Output.Length;
-		game.Do("tap Upload", "answer Yes!");
-		for (int i = 0; i < 300 && game.Output.IndexOf("[progress] hidden Uploading", start) < 0; i++)
-		{
-			Thread.Sleep(50);
-			game.Do("wait 0.1");
-		}
-		game.Do("answer OK");
-		return game.Output.Substring(start);
+		return game.Do("tap Upload", "answer Yes!", "wait 3", "answer OK");
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW and WWWForm: a real HTTP request through one shared HttpClient, run in the background.
+// Stand-in for Unity's WWW and WWWForm: a real HTTP request through one shared HttpClient, run in the background; asking isDone waits at most a frame's real time.
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -12,7 +12,7 @@ namespace UnityEngine
 		private static readonly object s_lock = new object();
 		private static HttpClient s_client;
 
-		private volatile bool m_isDone;
+		private Task m_task;
 
 		public WWW(string url) : this(url, null)
 		{
@@ -21,11 +21,11 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			Task.Run(() => Send(url, form));
+			m_task = Task.Run(() => Send(url, form));
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return m_isDone; } }
+		public bool isDone { get { return m_task.Wait(33); } }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string text { get { return bytes != null ? Encoding.UTF8.GetString(bytes) : null; } }
@@ -59,7 +59,6 @@ namespace UnityEngine
 			{
 				error = e.Message;
 			}
-			m_isDone = true;
 		}
 
 		internal static void Reset()
