@@ -42,15 +42,6 @@ public class GalleryServer
 		new Thread(Serve) { IsBackground = true, Name = "GalleryServer" }.Start();
 	}
 
-	public void Stop()
-	{
-		if (m_listener != null)
-		{
-			m_listener.Close();
-			m_listener = null;
-		}
-	}
-
 	private void Serve()
 	{
 		HttpListener listener = m_listener;

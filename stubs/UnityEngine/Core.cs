@@ -201,16 +201,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_components)
-			{
-				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
-					return c;
-			}
-			return null;
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>();
@@ -464,16 +454,6 @@ namespace UnityEngine
 				if (wasActive != isActive)
 					gameObject.PropagateActive(isActive);
 			}
-		}
-
-		public int childCount
-		{
-			get { return m_children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return m_children[index];
 		}
 
 		public IEnumerator GetEnumerator()

@@ -6,16 +6,11 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Return = 13,
-		Escape = 27,
-		Space = 32
+		Escape = 27
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 	}
@@ -57,7 +52,6 @@ namespace UnityEngine
 			Touch[] touches = new Touch[s_fingers.Length];
 			for (int i = 0; i < touches.Length; i++)
 			{
-				touches[i].fingerId = i;
 				touches[i].position = s_fingers[i];
 				touches[i].deltaPosition = i < s_touches.Length ? s_fingers[i] - s_touches[i].position : Vector2.zero;
 			}

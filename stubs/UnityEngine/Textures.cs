@@ -5,13 +5,6 @@ using SixLabors.ImageSharp.PixelFormats;
 
 namespace UnityEngine
 {
-	public enum TextureFormat
-	{
-		RGB24,
-		RGBA32,
-		ARGB32
-	}
-
 	public class Texture : Object
 	{
 		public int width { get; protected set; }
@@ -24,11 +17,7 @@ namespace UnityEngine
 
 		private readonly Rgba32[] m_pixels;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false)
-		{
-		}
-
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+		public Texture2D(int width, int height)
 		{
 			this.width = width;
 			this.height = height;

@@ -2,7 +2,6 @@
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -20,15 +19,12 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			m_task = Task.Run(() => Send(url, form));
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return m_task.Wait(33); } }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
-		public string text { get { return bytes != null ? Encoding.UTF8.GetString(bytes) : null; } }
 
 		private static HttpClient Client
 		{
