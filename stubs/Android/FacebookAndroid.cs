@@ -4,8 +4,6 @@ using UnityEngine;
 
 public enum FacebookSessionDefaultAudience
 {
-	OnlyMe,
-	Friends,
 	Everyone
 }
 

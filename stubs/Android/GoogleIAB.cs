@@ -105,9 +105,7 @@ public class GooglePurchase
 {
 	public enum GooglePurchaseState
 	{
-		Purchased,
-		Canceled,
-		Refunded
+		Purchased
 	}
 
 	public string productId { get; private set; }
