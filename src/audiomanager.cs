@@ -20,8 +20,8 @@ public class audiomanager : MonoBehaviour
 		foreach (AudioSource audioClip in audioClips)
 		{
 			Debug.Log("adding audio clip : "+audioClip.clip.name);
-			// Clip names must be unique among the child sources; Add throws on a repeated name.
-			mAudioDictionary.Add(audioClip.clip.name, audioClip);
+			// A repeated name, from these children or a manager started before, keeps the newest source.
+			mAudioDictionary[audioClip.clip.name] = audioClip;
 		}
 	
 	}

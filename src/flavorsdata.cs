@@ -64,7 +64,7 @@ public class flavorsdata : ItemList {
 				"green tea_0", "green tea_1", "green tea_2", "green tea_3", unlockabledata.EPackage.ePackage_Extras1),
 
 		new FlavorData("pina colada", "flavor_icons@2x",
-				"pina colada_strip ", "flavor_pinacolada@2x",
+				"pina colada_strip", "flavor_pinacolada@2x",
 				"pina colada_0", "pina colada_1", "pina colada_2", "pina colada_3", unlockabledata.EPackage.ePackage_Extras1)
 	};
 	

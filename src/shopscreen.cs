@@ -120,9 +120,9 @@ public class shopscreen : UIScreen
 	protected override void StartInternal()
 	{
 		// first clear the storeTable
-		foreach (Transform child in storeTable.gameObject.transform)
+		for (int i = storeTable.gameObject.transform.childCount - 1; i >= 0; i--)
 		{
-			DestroyImmediate(child.gameObject);
+			DestroyImmediate(storeTable.gameObject.transform.GetChild(i).gameObject);
 		}
 		
 		

@@ -28,7 +28,7 @@ public class titlescreen : UIScreen
 
 	protected override void OnDisableInternal()
 	{
-		base.OnEnableInternal();
+		base.OnDisableInternal();
 		
 		EventSystem.Get().RemoveListener<EscButtonPressed>(OnEscButtonPressed);
 		EventSystem.Get().RemoveListener<ShopScreenDismissed>(OnShopScreenDismissed);

@@ -105,6 +105,9 @@ public class weighoverlay : UIScreen
 	
 	private void UpdateCounter(float fValue)
 	{
+		// A weight stored just below its hundredths, such as 3.32, still shows that last digit.
+		fValue += 0.0001f;
+
 		// The tens digit shows only at 10 or more, so the table has to reposition when the digit
 		// count changes.
 		NGUITools.SetActive(Tens.gameObject, fValue >= 10);

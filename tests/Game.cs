@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -19,7 +17,6 @@ public sealed class Game : IDisposable
 	{
 		DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "froyo-test-" + Guid.NewGuid().ToString("N"));
 		Console.SetOut(m_output);
-		((IDictionary)typeof(audiomanager).GetField("mAudioDictionary", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		m_runner = Runner.Start(DataDir, bAmazon, m_output);
 		if (beforeLaunch != null)
 			beforeLaunch();

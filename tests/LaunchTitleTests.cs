@@ -38,6 +38,7 @@ public class LaunchTitleTests
 				string printed = game.Do("show");
 				Assert.Contains("[audio] play goodtimes", game.Output);
 				Assert.Contains("[ad] chartboost init", game.Output);
+				Assert.DoesNotContain("ERROR", game.Output);
 				Assert.Contains("BGTexture texture bg-greentile", printed);
 				froyorenderer renderer = EngineLoop.AllObjects().Find(go => go.activeInHierarchy && go.GetComponent<froyorenderer>() != null).GetComponent<froyorenderer>();
 				Assert.DoesNotContain(renderer.froyoRoot.GetComponentsInChildren<Transform>(), t => t != renderer.froyoRoot.transform && t.gameObject.activeSelf);

@@ -102,6 +102,16 @@ public class MakingTests
 	}
 
 	[Fact]
+	public void PaidFlavorFillsWithItsOwnStrip()
+	{
+		using Game game = new Game();
+		game.Do([.. Flavors, "tap 13"]);
+		GoogleIAB.MarkPaid("froyoparty.extras1");
+		string shown = game.Do("tap 0", "answer OK", "tap 13", "press Handle", "drag Handle 810 300", "show");
+		Assert.Contains("Strip sprite pina colada_strip@flavor_pinacolada@2x", shown);
+	}
+
+	[Fact]
 	public void FlavorCapUndoAndBack()
 	{
 		using Game game = new Game();

@@ -461,6 +461,16 @@ namespace UnityEngine
 			return m_children.ToArray().GetEnumerator();
 		}
 
+		public int childCount
+		{
+			get { return m_children.Count; }
+		}
+
+		public Transform GetChild(int index)
+		{
+			return m_children[index];
+		}
+
 		public Vector3 lossyScale
 		{
 			get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); }
