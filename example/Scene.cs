@@ -241,7 +241,7 @@ public static class Scene
 
 	private static GameObject FlavorSelect()
 	{
-		flavorselecroverlay screen = ItemScreen<flavorselecroverlay>("FlavorSelectOverlay", s_gridItem, true);
+		flavorselectoverlay screen = ItemScreen<flavorselectoverlay>("FlavorSelectOverlay", s_gridItem, true);
 		GameObject root = screen.gameObject;
 		GameObject strip = Make("Strip", root, 120, 90);
 		screen.froyoStrip = strip.AddComponent<UIFilledSprite>();

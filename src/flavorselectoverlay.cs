@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class flavorselecroverlay : baseitemselectoverlay 
+public class flavorselectoverlay : baseitemselectoverlay 
 {
 	
 	/////////////////////////////// VARS /////////////////////////
