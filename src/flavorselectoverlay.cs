@@ -68,10 +68,7 @@ public class flavorselectoverlay : baseitemselectoverlay
 	// Called from the handle UI object on drag
 	private void OnFroyoMachineHandleDragged()
 	{
-		Vector3 vPos		= (Vector3)UICamera.currentTouch.pos;
-		
-		
-		float fYPos			= vPos.y;
+		float fYPos			= UICamera.currentTouch.pos.y;
 		
 		float fTopY			= UICamera.currentCamera.WorldToScreenPoint( handleTopMarker.transform.position ).y;
 		
@@ -79,17 +76,10 @@ public class flavorselectoverlay : baseitemselectoverlay
 		
 		fYPos				= Mathf.Clamp( fYPos, fBottomY, fTopY );
 		
-		string debugStr	= "Touch pos : " + fYPos;
-		debugStr		+= "\nTop pos : " + fTopY.ToString();
-		debugStr		+= "\nBottom pos : " + fBottomY.ToString();
-		
 		// Fraction of the handle travel from the bottom marker: 0 at the bottom, 1 at the top.
 		float fPct		= ( fYPos - fBottomY ) / ( fTopY - fBottomY );
 		
-		debugStr		+= "\nPct :" + fPct.ToString();
-
-		
-		float fStep		= (float)1.0 / (float)( NUM_HANDLE_SPRITES - 1 );
+		float fStep		= 1.0f / ( NUM_HANDLE_SPRITES - 1 );
 		
 		// With 6 sprites the step is 0.2, so a fraction of 0.5 gives index 2, flipped below to 3.
 		int nIndex		= (int)(fPct / fStep);
@@ -124,7 +114,7 @@ public class flavorselectoverlay : baseitemselectoverlay
 			int nMin	= 2;
 			int nMax	= NUM_HANDLE_SPRITES -1;
 			
-			float fPct	= (float)(nHandleIndex - nMin)/(float)(nMax - nMin);
+			float fPct	= (float)(nHandleIndex - nMin)/(nMax - nMin);
 			
 			// This changes the global time scale, so every tween and time-based animation speeds
 			// up or slows down with the handle.

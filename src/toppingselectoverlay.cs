@@ -52,7 +52,7 @@ public class toppingselectoverlay : baseitemselectoverlay
 		
 		// One preview instance is reused for every placement and stays hidden between them.
 		GameObject curToppingObj = NGUITools.AddChild(froyoPlacementMarker,toppingPrefab);
-		toppingScript = (uitopping)curToppingObj.GetComponentInChildren<uitopping>();
+		toppingScript = curToppingObj.GetComponentInChildren<uitopping>();
 		
 		NGUITools.SetActive(curToppingObj,false);
 		
