@@ -159,7 +159,7 @@ public class FroyoApp : MonoBehaviour
     {
         uiSystem.RemoveOverlay(stepsDictionary[m_eCurStep]);
 
-        if (m_eCurStep == 0)
+        if (m_eCurStep == Steps.SelectCup)
         {
             EventSystem.Get().Dispatch(new MakeNewFroyoEvent());
         }
