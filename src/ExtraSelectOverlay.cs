@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Topping screen: each accepted placement becomes a PlacedItem added to the froyo.
+/// Extras screen: each accepted placement becomes a PlacedItem added to the froyo.
 /// </summary>
 public class extraselectoverlay : basemultitouchadjustoverlay 
 {
@@ -39,7 +39,7 @@ public class extraselectoverlay : basemultitouchadjustoverlay
 	private void OnExtraAddedEvent( ExtraAddedEvent e )
 	{
 		CheckUndoButtonEnabled();
-		// A new topping draws one level above the last added one; removal lowers it by one.
+		// A new extra draws one level above the last added one; removal lowers it by one.
 		m_nDepth = e.m_nToppingNumber + 1;
 	}
 	
@@ -64,7 +64,7 @@ public class extraselectoverlay : basemultitouchadjustoverlay
 	private void OnExtraRemovedEvent(ExtraRemovedEvent e)
 	{
 		CheckUndoButtonEnabled();
-		// Keeps the depth in step with the undo so the next topping reuses the freed level.
+		// Keeps the depth in step with the undo so the next extra reuses the freed level.
 		m_nDepth--;
 	}
 	

@@ -208,10 +208,10 @@ public class Froyo : MonoBehaviour
     private void OnExtraSelectedEvent(ExtraSelectedEvent e)
     {
         // Counted before Push, so it gives the new extra's zero-based position.
-        int nNewToppingIndex = mExtras.Count;
+        int nNewExtraIndex = mExtras.Count;
         mExtras.Push(e.m_oItem);
 
-        EventSystem.Get().Dispatch(new ExtraAddedEvent(e.m_oItem, nNewToppingIndex));
+        EventSystem.Get().Dispatch(new ExtraAddedEvent(e.m_oItem, nNewExtraIndex));
     }
 
     private void OnExtraRemoveRequestEvent(ExtraRemoveRequestEvent e)
@@ -230,10 +230,10 @@ public class Froyo : MonoBehaviour
     private void OnFontSelectedEvent(FontSelectedEvent e)
     {
         // Counted before Push, so it gives the new lettering's zero-based position.
-        int nNewToppingIndex = mFont.Count;
+        int nNewFontIndex = mFont.Count;
         mFont.Push(e.m_oItem);
 
-        EventSystem.Get().Dispatch(new FontAddedEvent(e.m_oItem, nNewToppingIndex));
+        EventSystem.Get().Dispatch(new FontAddedEvent(e.m_oItem, nNewFontIndex));
     }
 
     private void OnFontRemoveRequestEvent(FontRemoveRequestEvent e)
@@ -252,10 +252,10 @@ public class Froyo : MonoBehaviour
     private void OnSpoonSelectedEvent(SpoonSelectedEvent e)
     {
         // Counted before Push, so it gives the new spoon's zero-based position.
-        int nNewToppingIndex = mSpoons.Count;
+        int nNewSpoonIndex = mSpoons.Count;
         mSpoons.Push(e.m_oItem);
 
-        EventSystem.Get().Dispatch(new SpoonAddedEvent(e.m_oItem, nNewToppingIndex));
+        EventSystem.Get().Dispatch(new SpoonAddedEvent(e.m_oItem, nNewSpoonIndex));
     }
 
     private void OnSpoonRemoveRequestEvent(SpoonRemoveRequestEvent e)

@@ -91,9 +91,9 @@ public class froyorenderer : UIScreen
     private void OnStartSwirlEvent(StartSwirlEvent e)
     {
         // Swirl index must be within the swirls list set in the inspector, or this throws.
-        GameObject swirlto = swirls[e.m_nSwirlIndex];
-        NGUITools.SetActive(swirlto, true);
-        UITweener tween = swirlto.GetComponentInChildren<UITweener>();
+        GameObject swirl = swirls[e.m_nSwirlIndex];
+        NGUITools.SetActive(swirl, true);
+        UITweener tween = swirl.GetComponentInChildren<UITweener>();
         if (tween)
         {
             // Reset before Play restarts the grow animation from its start even if the swirl was
@@ -101,13 +101,13 @@ public class froyorenderer : UIScreen
             tween.Reset();
             tween.Play(true);
         }
-        UISprite swirlsprite = swirlto.GetComponentInChildren<UISprite>();
+        UISprite swirlsprite = swirl.GetComponentInChildren<UISprite>();
         if (swirlsprite != null)
         {
             swirlsprite.atlas = uiSystem.GetAtlas(FroyoApp.flavorTable.GetItem(e.m_nFlavorIndex).m_sItemAtlas);
             swirlsprite.spriteName = FroyoApp.flavorTable.GetSwirlSprite(e.m_nFlavorIndex, e.m_nSwirlIndex);
         }
-        TweenScale scaletween = swirlto.GetComponentInChildren<TweenScale>();
+        TweenScale scaletween = swirl.GetComponentInChildren<TweenScale>();
         if (scaletween != null)
         {
             // The scale tween sends its finish callback here, which ends up in

@@ -34,9 +34,9 @@ public class uispoon : MonoBehaviour
         spoonSprite.gameObject.transform.RotateAround(new Vector3(0.0f, 1.0f, 0.0f), fLRRotation);
 
         // Get the cup rotation
-        float fXIS = -gameObject.transform.localPosition.x / CUP_WIDTH;
+        float fXRatio = -gameObject.transform.localPosition.x / CUP_WIDTH;
         // The tilt is linear in x; for example x = 62.5 gives -0.5 × 40 = -20 degrees.
-        float fCupRotation = 40.0f * fXIS * Mathf.Deg2Rad;
+        float fCupRotation = 40.0f * fXRatio * Mathf.Deg2Rad;
         spoonSprite.gameObject.transform.RotateAround(new Vector3(0.0f, 0.0f, 1.0f), fCupRotation);
 	}
 

@@ -86,8 +86,8 @@ public class weighoverlay : UIScreen
 				}
 			}
 			
-			float fColorLerp = fTimer / COUNTER_TIME;
-			float fCurWeight = Mathf.Lerp(0.0f, fFroyoWeight, fColorLerp);
+			float fProgress = fTimer / COUNTER_TIME;
+			float fCurWeight = Mathf.Lerp(0.0f, fFroyoWeight, fProgress);
 			
 			UpdateCounter(fCurWeight);			
 		}		
